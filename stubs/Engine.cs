@@ -320,16 +320,17 @@ namespace UnityEngine
             }
             HashSet<(Collider2D, Collider2D)> before = touching;
             touching = touchingNow;
-            foreach ((Collider2D a, Collider2D b) in touchingNow)
-            {
-                SendPair(a, b, before.Contains((a, b)) ? "OnTriggerStay2D" : "OnTriggerEnter2D");
-            }
+            // Partings first, so that a pointer moved from one box to another ends on the new one.
             foreach ((Collider2D a, Collider2D b) in before)
             {
                 if (!touchingNow.Contains((a, b)) && !a.gameObject.destroyed && !b.gameObject.destroyed)
                 {
                     SendPair(a, b, "OnTriggerExit2D");
                 }
+            }
+            foreach ((Collider2D a, Collider2D b) in touchingNow)
+            {
+                SendPair(a, b, before.Contains((a, b)) ? "OnTriggerStay2D" : "OnTriggerEnter2D");
             }
         }
 
