@@ -285,7 +285,6 @@ public class ChouChouController : MonoBehaviour
     if(FuriMukiMigi==true)
     {
         //今から強烈に反転させる演出
-        //処理０
        float time =0;
        float x =0;
     
@@ -307,7 +306,6 @@ public class ChouChouController : MonoBehaviour
     if(FuriMukiMigi==false)
     {
         //今から強烈に反転させる演出
-        //処理０
        float time =0;
        float x =0;
     
@@ -328,7 +326,6 @@ public class ChouChouController : MonoBehaviour
          if(KaeriIti==true)
        {
         //移動
-        //処理
        float time =0;
        float x =0;
     
@@ -354,7 +351,6 @@ public class ChouChouController : MonoBehaviour
          if(KaeriIti==false)
        {
         //移動
-        //処理
        float time =0;
        float x =0;
     
@@ -381,7 +377,6 @@ public class ChouChouController : MonoBehaviour
         if(KaeriIti==true)
         {
         //今から強烈に反転させる演出
-        //処理
        float time =0;
        float x =0;
     
@@ -402,7 +397,6 @@ public class ChouChouController : MonoBehaviour
         if(KaeriIti==false)
         {
         //今から強烈に反転させる演出
-        //処理
        float time =0;
        float x =0;
     
@@ -449,7 +443,6 @@ public class ChouChouController : MonoBehaviour
         //右から来たやつは左向き
         if(KaeriIti==true)
          {
-            //処理３
        float time =0;
        float x =0;
     
@@ -474,7 +467,6 @@ public class ChouChouController : MonoBehaviour
         //左から来たやつは右向き
         if(KaeriIti==false)
          {
-            //処理３
            float time =0;
            float x =0;
     
@@ -499,7 +491,6 @@ public class ChouChouController : MonoBehaviour
 
 
         //高速で上に行く演出
-        //処理４
 
        float time2 =0;
        float x2 =0;
