@@ -330,14 +330,14 @@ public class ChouChouController : MonoBehaviour
        float x =0;
     
        //コルーチンの最初の位置記録
-       Vector3 NowScale =tra.position;
+       Vector3 NowPosition =tra.position;
 
        while(time<1f)
        {
        time +=Time.deltaTime;
        x =Mathf.Clamp01(time/1f);
 
-       tra.position=Vector3.Lerp(NowScale, 
+       tra.position=Vector3.Lerp(NowPosition, 
                                 KaeriPointHidari     //目的点変える、これで良い感じになった
                            ,x
                            );
@@ -355,14 +355,14 @@ public class ChouChouController : MonoBehaviour
        float x =0;
     
        //コルーチンの最初の位置記録
-       Vector3 NowScale =tra.position;
+       Vector3 NowPosition =tra.position;
 
        while(time<1f)
        {
        time +=Time.deltaTime;
        x =Mathf.Clamp01(time/1f);
 
-       tra.position=Vector3.Lerp(NowScale, 
+       tra.position=Vector3.Lerp(NowPosition, 
                                 KaeriPointMigi      //目的点変える、これで良い感じになった
                            ,x
                            );
@@ -447,7 +447,7 @@ public class ChouChouController : MonoBehaviour
        float x =0;
     
             //コルーチンの最初の大きさ見本の記録
-       Vector3 NowScale =tra.eulerAngles;
+       Vector3 NowAngles =tra.eulerAngles;
 
        // eulerAngles is interpolated as a plain vector, so the start z must be near 0 for the tilt
        // to go the short way to 80 or -80.
@@ -456,7 +456,7 @@ public class ChouChouController : MonoBehaviour
        time +=Time.deltaTime;
        x =Mathf.Clamp01(time/0.5f);
 
-       tra.eulerAngles=Vector3.Lerp(NowScale, 
+       tra.eulerAngles=Vector3.Lerp(NowAngles, 
                           new Vector3(0,0,80)
                            ,x
                            );
@@ -471,14 +471,14 @@ public class ChouChouController : MonoBehaviour
            float x =0;
     
             //コルーチンの最初の大きさ見本の記録
-           Vector3 NowScale =tra.eulerAngles;
+           Vector3 NowAngles =tra.eulerAngles;
 
            while(time<0.5f)
            {
            time +=Time.deltaTime;
            x =Mathf.Clamp01(time/0.5f);
 
-           tra.eulerAngles=Vector3.Lerp(NowScale, 
+           tra.eulerAngles=Vector3.Lerp(NowAngles, 
                           new Vector3(0,0,-80)
                            ,x
                            );
@@ -496,7 +496,7 @@ public class ChouChouController : MonoBehaviour
        float x2 =0;
     
        //コルーチンの最初の位置記録
-       Vector3 NowScale2 =tra.position;
+       Vector3 NowPosition2 =tra.position;
         
         //最後の位置ベクトル
         Vector3 KaeriPoint =new Vector3(tra.position.x
@@ -509,7 +509,7 @@ public class ChouChouController : MonoBehaviour
        time2 +=Time.deltaTime;
        x2 =Mathf.Clamp01(time2/2.5f);
 
-       tra.position=Vector3.Lerp(NowScale2,
+       tra.position=Vector3.Lerp(NowPosition2,
                                 KaeriPoint
                                  ,x2
                            );
