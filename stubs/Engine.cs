@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine, not the real one: its objects, components and the frame loop,
-// in the order of ../shared/HOST.md. Nothing is drawn; Engine is the stand-in's own host surface.
+// in the order that Frame lists. Nothing is drawn; Engine is the stand-in's own host surface.
 using System;
 using System.Collections;
 using System.Collections.Generic;
